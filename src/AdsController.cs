@@ -62,11 +62,11 @@ public class AdsController : MonoBehaviour
             // with the current culture, so a culture change between launches can make this throw.
             lastTime = DateTime.Parse(LoadStartRestData());
             curentDate = DateTime.Now;
-            // The stored timestamp is only written on first start or when missing, so after one
-            // 23-hour lapse every later launch also resets the step.
+            // A reset starts a new rest period.
             if ((curentDate - lastTime).TotalHours > 23)
             {
                 coinStep = 0;
+                SaveStartRestTime();
             }
             else
             {
