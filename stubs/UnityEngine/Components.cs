@@ -89,7 +89,7 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        English, Spanish, French, Portuguese, Russian, Belarusian, Ukrainian, German, Unknown
+        English, Spanish, French, Portuguese, Russian, Belarusian, Ukrainian, Unknown
     }
 
     public static class Application
@@ -98,7 +98,7 @@ namespace UnityEngine
         {
             { "en", SystemLanguage.English }, { "es", SystemLanguage.Spanish }, { "fr", SystemLanguage.French },
             { "pt", SystemLanguage.Portuguese }, { "ru", SystemLanguage.Russian }, { "be", SystemLanguage.Belarusian },
-            { "uk", SystemLanguage.Ukrainian }, { "de", SystemLanguage.German }
+            { "uk", SystemLanguage.Ukrainian }
         };
 
         /// <summary>
