@@ -298,7 +298,6 @@ namespace UnityEngine
     {
         internal readonly IEnumerator routine;
         internal float resumeAt;
-        internal Coroutine waitFor;
         internal bool done;
 
         internal Coroutine(IEnumerator routine)

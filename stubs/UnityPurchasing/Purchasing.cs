@@ -29,7 +29,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class Product
@@ -68,7 +67,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new Product { definition = new ProductDefinition { id = id, type = type } });
+            products.Add(new Product { definition = new ProductDefinition { id = id } });
             return this;
         }
     }
