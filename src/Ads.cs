@@ -43,9 +43,12 @@ public class Ads : MonoBehaviour
         coinText.gameObject.SetActive(true);
         coinImage.gameObject.SetActive(true);
         AdsImage.gameObject.SetActive(true);
-        // The amount is read once and kept in cointads, so the burst credits the same number the
-        // texts show.
-        cointads = adsController.GetCoinAdsIteration();
+        // The amount is read once and kept in cointads until the burst credits it, so the burst
+        // pays the number the texts show and showing the panel again takes no further step.
+        if (cointads == 0)
+        {
+            cointads = adsController.GetCoinAdsIteration();
+        }
         coinText.text = "+" + cointads.ToString();
         getCoinText.text = "+" + cointads.ToString();
         coinSequence.Append(coinText.DOFade(0f, 0.5f));
@@ -87,7 +90,8 @@ public class Ads : MonoBehaviour
     {
         // Blocks further taps until the burst has finished and the offer has restarted.
         AdsImage.raycastTarget = false;
-        StartCoroutine(cAnimationBurst());
+        // Run by the controller, so hiding the panel during the burst does not stop the payout.
+        adsController.StartCoroutine(cAnimationBurst());
     }
     private System.Collections.IEnumerator cAnimationBurst()
     {
@@ -107,6 +111,7 @@ public class Ads : MonoBehaviour
         getCoinText.transform.localScale = Vector3.zero;
         adsController.gameController.menuController.ShowBotPanel();
         adsController.GetCoin(cointads);
+        cointads = 0;
         AnimationPromoStart();
         yield return new WaitForSeconds(2);
         AdsImage.raycastTarget = true;

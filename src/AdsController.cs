@@ -271,7 +271,9 @@ public class AdsController : MonoBehaviour
     void SetCoinStep()
     {
 
-        PlayerPrefs.SetInt("coinStep", coinStep);
+        // Called once the step has moved past the offer now shown; that offer's step is saved, so
+        // a new launch shows it again.
+        PlayerPrefs.SetInt("coinStep", coinStep - 1);
     }
     int LoadCoinStep()
     {

@@ -71,7 +71,8 @@ public class Gift : MonoBehaviour
     public void AnimationBurstActive()
     {
         AdsImage.raycastTarget = false;
-        StartCoroutine(cAnimationBurst());
+        // Run by the controller, so hiding the panel during the burst does not stop the payout.
+        adsController.StartCoroutine(cAnimationBurst());
     }
     private System.Collections.IEnumerator cAnimationBurst()
     {

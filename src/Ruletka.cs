@@ -38,13 +38,6 @@ public class Ruletka : MonoBehaviour
         void OnEnable()
         {
 
-            // Relative 360-degree turn per second, looped forever, so the idle spin never stops on
-            // its own; it is killed when a real spin starts.
-            arrowRotate = arrow.transform.DORotate(new Vector3(0, 0, 360), 1)
-                .SetRelative()
-			    .SetLoops(-1)
-			    .SetEase(Ease.Linear);
-
             // Fresh sequences every enable because ResetAnimation kills the previous ones on
             // disable, and a killed sequence cannot be reused.
             adsShareSequence = DOTween.Sequence();
@@ -60,11 +53,20 @@ public class Ruletka : MonoBehaviour
 
 
         /// <summary>
-        /// Also called again at the end of a spin, which appends onto the same sequence objects
-        /// rather than creating new ones.
+        /// Also called again at the end of a spin, which restarts the idle spin and appends onto the
+        /// same sequence objects rather than creating new ones.
         /// </summary>
         void AnimationPromoStart()
         {
+
+            // Relative 360-degree turn per second, looped forever, so the idle spin never stops on
+            // its own; it is killed when a real spin starts. A spin still on the arrow is killed
+            // first, so showing the panel again does not stack a second one.
+            arrow.transform.DOKill();
+            arrowRotate = arrow.transform.DORotate(new Vector3(0, 0, 360), 1)
+                .SetRelative()
+			    .SetLoops(-1)
+			    .SetEase(Ease.Linear);
 
             adsPanel.SetActive(true);
             arrow.GetComponent<Image>().color = Color.white;
@@ -115,7 +117,8 @@ public class Ruletka : MonoBehaviour
 
             adsPanel.SetActive(false);
 
-            StartCoroutine(cAnimationBurst());
+            // Run by the controller, so hiding the panel during the spin does not stop the payout.
+            adsController.StartCoroutine(cAnimationBurst());
         }
 
 
@@ -169,8 +172,7 @@ public class Ruletka : MonoBehaviour
             });
 
 
-            // Coins are granted only after the full animation, so disabling the panel mid-spin
-            // stops the coroutine and grants nothing.
+            // Coins are granted only after the full animation.
             adsController.gameController.menuController.ShowBotPanel();
 
             adsController.GetCoin(cointads);

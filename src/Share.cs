@@ -137,7 +137,9 @@ public class Share : MonoBehaviour
             // two seconds after the coins are added.
             AdsImage.raycastTarget = false;
 
-                   StartCoroutine(cAnimationBurst());
+            // Run by the controller, so closing the panel during the burst does not stop the
+            // payout.
+            adsController.StartCoroutine(cAnimationBurst());
         }
 
 

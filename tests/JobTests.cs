@@ -227,6 +227,9 @@ public class JobTests
     {
         int[] steps = { 50, 40, 30, 20, 10, 5, 5 };
         int total = 0;
+        scene.ads.gameObject.SetActive(false);
+        scene.ads.gameObject.SetActive(true);
+        Load(true);
         foreach (int step in steps)
         {
             Assert.Equal("+" + step, scene.ads.coinText.text);
@@ -236,7 +239,7 @@ public class JobTests
             total += step;
             Assert.Equal(total, Coins);
         }
-        Assert.Equal(8, PlayerPrefs.GetInt("coinStep"));
+        Assert.Equal(7, PlayerPrefs.GetInt("coinStep"));
     }
 
     [Fact]
@@ -248,6 +251,8 @@ public class JobTests
         Load(true);
         Assert.Equal("+50", scene.ads.coinText.text);
         Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("lasttime"))).TotalMinutes < 1);
+        Click("AdsButton");
+        EngineHost.Run(6.1f);
         Load(true);
         Assert.Equal("+40", scene.ads.coinText.text);
     }
@@ -279,17 +284,35 @@ public class JobTests
         EngineHost.Run(4.1f);
         Assert.Equal(15, Coins);
         Assert.True(scene.menuController.botPanel.activeSelf);
+        EngineHost.Run(2);
+        scene.share.gameObject.SetActive(false);
+        scene.share.gameObject.SetActive(true);
+        Click("ShareBonus");
+        scene.share.gameObject.SetActive(false);
+        EngineHost.Run(6.1f);
+        scene.share.gameObject.SetActive(true);
+        Assert.Equal(30, Coins);
+        Assert.True(scene.Click("ShareBonus"));
     }
 
     [Fact]
     public void PrizeWheel_PaysTheSectorTheArrowStoppedOn()
     {
+        scene.ruletka.gameObject.SetActive(false);
+        scene.ruletka.gameObject.SetActive(true);
         Click("RuletkaButton");
         Assert.Contains("rewarded video played", output.ToString());
-        EngineHost.Run(23);
+        for (int frame = 0; Coins == 0 && frame < 23 * 60; frame++)
+        {
+            EngineHost.Frame();
+        }
         GameObject stopped = scene.ruletkaArrow.curent;
         Assert.Equal(stopped.GetComponent<RuletkaSector>().coin, Coins);
         Assert.True(stopped.GetComponent<UnityEngine.UI.Image>().enabled);
+        // The spin turns the arrow through at least 750 degrees; an idle spin left running from
+        // the first showing would hold it within one turn.
+        EngineHost.Run(1);
+        Assert.True(scene.ruletka.arrow.transform.localEulerAngles.z > 720);
     }
 
     [Fact]

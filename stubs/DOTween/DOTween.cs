@@ -298,6 +298,16 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Kills every running tween of the target and tells how many.
+        /// </summary>
+        public static int DOKill(this Component target)
+        {
+            List<Tween> running = DOTween.Runner.tweens.FindAll(t => t.target == target && !t.killed && !t.complete);
+            running.ForEach(t => t.Kill());
+            return running.Count;
+        }
+
+        /// <summary>
         /// Shakes the scale around its start value with a fading strength and ends on it.
         /// </summary>
         public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90)
