@@ -298,13 +298,11 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Kills every running tween of the target and tells how many.
+        /// Kills every running tween of the target.
         /// </summary>
-        public static int DOKill(this Component target)
+        public static void DOKill(this Component target)
         {
-            List<Tween> running = DOTween.Runner.tweens.FindAll(t => t.target == target && !t.killed && !t.complete);
-            running.ForEach(t => t.Kill());
-            return running.Count;
+            DOTween.Runner.tweens.FindAll(t => t.target == target).ForEach(t => t.Kill());
         }
 
         /// <summary>
