@@ -208,7 +208,7 @@ public class Scene
             GameObject sector = New("Sector" + prizes[i], panel);
             sector.transform.localPosition = new Vector3(-2 * (float)Math.Sin(a), 2 * (float)Math.Cos(a), 0);
             sector.AddComponent<Image>().enabled = i == 0;
-            // Smaller than the gap between sectors, so the arrow's tip is in one sector at a time.
+            // Small enough that the arrow's tip never touches two sectors at once.
             sector.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
             sector.AddComponent<RuletkaSector>().coin = prizes[i];
             if (i == 0)
