@@ -12,11 +12,11 @@ public class C_LanguageController : MonoBehaviour
 	public static SwitchLang handler;
 	private void Awake ()
 	{
-		_lang = f_GeSystemLangtLang ();
+		_lang = f_GetSystemLang ();
 	}
 
 	//language
-	public static string f_GeSystemLangtLang ()
+	public static string f_GetSystemLang ()
 	{
 		if (Application.systemLanguage == SystemLanguage.English) {
 			return "en";
