@@ -80,7 +80,7 @@ public class PathGanarator : MonoBehaviour
             next = Random.Range(0, 2) == 0 ? MoveDirectionType.LEFT : MoveDirectionType.RIGHT;
         }
         WayPart part = Instantiate(wayPartPrefab, Vector2.zero, Quaternion.identity).GetComponent<WayPart>();
-        part.CreatePthItem(next, last, this);
+        part.CreatePathItem(next, last, this);
         parts.Add(part);
         directions.Add(next);
     }

@@ -79,7 +79,7 @@ public class WayPart : MonoBehaviour {
     /// Advances the shared wayItemPos by one segment length before placing this one, so segments
     /// must be created in path order.
     /// </summary>
-    public void CreatePthItem(MoveDirectionType CreateDirType, MoveDirectionType curentDirType, PathGanarator pathGen)
+    public void CreatePathItem(MoveDirectionType CreateDirType, MoveDirectionType curentDirType, PathGanarator pathGen)
     {
         this.pathGen = pathGen;
         // Example: a length of 24 and a stepItem of 0.5 give an advance of 12 world units.
