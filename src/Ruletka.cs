@@ -29,8 +29,8 @@ public class Ruletka : MonoBehaviour
 
 
 
-        Sequence adsShareSequence;
-        Sequence promoShareSequence;
+        Sequence adsRuletkaSequence;
+        Sequence promoRuletkaSequence;
         Tween arrowRotate;
         public GameController gameController;
 
@@ -40,8 +40,8 @@ public class Ruletka : MonoBehaviour
 
             // Fresh sequences every enable because ResetAnimation kills the previous ones on
             // disable, and a killed sequence cannot be reused.
-            adsShareSequence = DOTween.Sequence();
-            promoShareSequence = DOTween.Sequence();
+            adsRuletkaSequence = DOTween.Sequence();
+            promoRuletkaSequence = DOTween.Sequence();
 
             AnimationPromoStart();
         }
@@ -72,20 +72,20 @@ public class Ruletka : MonoBehaviour
             arrow.GetComponent<Image>().color = Color.white;
             arrow.gameObject.SetActive(true);
 
-            adsShareSequence.Append(AdsImage.DOColor(Color.yellow, 0.5f));
-            adsShareSequence.Append(AdsImage.DOColor(Color.yellow, 0.5f));
+            adsRuletkaSequence.Append(AdsImage.DOColor(Color.yellow, 0.5f));
+            adsRuletkaSequence.Append(AdsImage.DOColor(Color.yellow, 0.5f));
             // The half-second delay is inserted before everything already appended, so each loop
             // waits first, then turns yellow, then white.
-            adsShareSequence.PrependInterval(.5f);
-            adsShareSequence.Append(AdsImage.DOColor(Color.white, 0.5f));
-            adsShareSequence.SetLoops(-1);
+            adsRuletkaSequence.PrependInterval(.5f);
+            adsRuletkaSequence.Append(AdsImage.DOColor(Color.white, 0.5f));
+            adsRuletkaSequence.SetLoops(-1);
 
 
 
-            promoShareSequence.Append(promoText.DOFade(0.0f, 0.3f));
-            promoShareSequence.PrependInterval(.3f);
-            promoShareSequence.Append(promoText.DOFade(1.0f, 0.3f));
-            promoShareSequence.SetLoops(-1);
+            promoRuletkaSequence.Append(promoText.DOFade(0.0f, 0.3f));
+            promoRuletkaSequence.PrependInterval(.3f);
+            promoRuletkaSequence.Append(promoText.DOFade(1.0f, 0.3f));
+            promoRuletkaSequence.SetLoops(-1);
 
 
 
@@ -99,8 +99,8 @@ public class Ruletka : MonoBehaviour
         /// </summary>
         void ResetAnimation()
         {
-            adsShareSequence.Kill();
-            promoShareSequence.Kill();
+            adsRuletkaSequence.Kill();
+            promoRuletkaSequence.Kill();
 
             AdsImage.color = Color.white;
             promoText.color = Color.white;
