@@ -137,9 +137,9 @@ public class WayPart : MonoBehaviour {
                 part.localPosition = new Vector2(part.localPosition.x, part.localPosition.y + (pathGen.curentPathScale.y * pathGen.stepItem));
                 // Corrects the length by 5 minus the previous height, matching the shortened
                 // advance.
-                Vector2 corrdct = new Vector2(GetScaleWayPart(CreateDirType).x, GetScaleWayPart(CreateDirType).y + (5 - pathGen.curentPathScale.y));
-                WallForDown(curentDirType, corrdct, _swing);
-                pathGen.curentPathScale = corrdct;
+                Vector2 corrected = new Vector2(GetScaleWayPart(CreateDirType).x, GetScaleWayPart(CreateDirType).y + (5 - pathGen.curentPathScale.y));
+                WallForDown(curentDirType, corrected, _swing);
+                pathGen.curentPathScale = corrected;
 
                 part.localScale = new Vector2(pathGen.curentPathScale.x, 0);
                 break;
