@@ -161,7 +161,7 @@ public class WayPart : MonoBehaviour {
         }
         // The coin is only spawned after the one second grow finishes, with a 1 in 2 chance from
         // Random.Range(0, 2).
-        part.DOScale(pathGen.curentPathScale, 1).OnComplete(() => { int rand = UnityEngine.Random.Range(0, 2); if (rand == 0) CreateCoin(); });
+        part.DOScale(pathGen.curentPathScale, 1).OnComplete(() => { if (UnityEngine.Random.Range(0, 2) == 0) CreateCoin(); });
     }
 
     /// <summary>
